@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ScreenCollider : MonoBehaviour
+{
+	void OnTriggerEnter(Collider other)
+	{
+		other.BroadcastMessage("PassShip", SendMessageOptions.DontRequireReceiver);
+	}
+}
