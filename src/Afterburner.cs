@@ -41,6 +41,7 @@ public class Afterburner : MonoBehaviour {
 				mesh.setEngineState(ShipMesh.EngineState.Normal);
 				targetField = normalCameraField;
 			}
+			GameSceneController.find().player.pathFollower.speed = newSpeed;
 			engineEffects.SetActive(!boosting);
 			afterburnerEffects.SetActive(boosting);
 			

@@ -19,8 +19,7 @@ public class CrewMessageAction : MonoBehaviour, ITriggerable {
 	public void Trigger() {
 
 		string[] crew = GameState.activeCrew;
-		// Random.Range(0f, 0.1f) tops out at 0.1, so any chance above 0.1 always sends.
-		if(crew.Length > 0 && Random.Range(0f, 0.1f) < chance)  {
+		if(crew.Length > 0 && Random.Range(0f, 1f) < chance)  {
 			if(wholeCrew) {
 				for(int i = 0 ; i < crew.Length ; i++) {
 					Transmission.fromCrew(crew[i], dialog_key);

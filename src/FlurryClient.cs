@@ -64,6 +64,7 @@ public class FlurryClient : MonoBehaviour, IAnalyticsClient {
     void OnApplicationPause(bool isPaused) {
 		if(isPaused) {
 			agent.onEndSession();
+			NotificationManager.updateNotifs();
 		} else {
 			this.agent.onStartSession(FLURRY_API);
 			Debug.Log("Flurry Track Session Started");

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public abstract class BaseCarousel : MonoBehaviour {
+
+	public abstract void nextPanel();
+
+	public abstract void previousPanel();
+}

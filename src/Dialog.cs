@@ -1,0 +1,8 @@
+public class Dialog {
+
+	public enum MissionDialog {
+		start,
+		success,
+		fail
+	}
+}

@@ -1,0 +1,4 @@
+public interface IAchievementsClient {
+	bool canUnlockAchievement();
+	void unlockAchievement(Achievement cheevo);
+}

@@ -1,0 +1,6 @@
+public interface IJob
+{
+	string getTypeString();
+	float getGameProgress();
+	bool canAutoComplete();
+}

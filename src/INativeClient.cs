@@ -1,0 +1,7 @@
+using System;
+
+public interface INativeClient {
+	void showRateMe();
+	void scheduleNotif(NotificationTypes type, string msg, DateTime time);
+	void clearNotifs();
+}

@@ -1,0 +1,4 @@
+public interface ISecondaryLeaderboard {
+	void logScore(int amount);
+	void logDistance(int amount);
+}

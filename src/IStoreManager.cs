@@ -1,0 +1,9 @@
+public interface IStoreManager {
+	void initialize();
+	bool isLoaded();
+	bool canBuy(SaleItem item);
+	void buy(SaleItem item);
+	string storeName();
+	string getCost(SaleItem item);
+	void restorePurchases();
+}

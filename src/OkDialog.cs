@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class OkDialog : GenericDialog {
+
+	void OnClick () {
+		close();
+	}
+}

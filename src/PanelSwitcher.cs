@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the panel of the chosen button and hides the other panels (those listed and those of the other buttons).
+/// </summary>
+public class PanelSwitcher : MonoBehaviour {
+
+	public GameObject[] panels;
+	public PanelSwitchButton[] buttons;
+
+	public void switchPanel(PanelSwitchButton button) {
+		foreach(GameObject panel in panels) {
+			if(panel != null && panel != button.panel) {
+				panel.SetActive(false);
+			}
+		}
+		foreach(PanelSwitchButton b in buttons) {
+			if(b != null && b.panel != null && b.panel != button.panel) {
+				b.panel.SetActive(false);
+			}
+		}
+		if(button.panel != null) {
+			button.panel.SetActive(true);
+			Debug.Log("Panel " + button.panel.name);
+		}
+	}
+}

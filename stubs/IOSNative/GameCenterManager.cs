@@ -1,0 +1,52 @@
+// Stand-in for the iOS native plug-in: Game Center that signs in half a second later and records scores and achievements.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class GameCenterManager {
+	private static EventDispatcher mDispatcher = new EventDispatcher();
+
+	/// <summary>Every reportScore call: leaderboard id and score, in order.</summary>
+	public static List<KeyValuePair<string, int>> reportedScores = new List<KeyValuePair<string, int>>();
+	/// <summary>Every submitAchievement call: achievement id and percent, in order.</summary>
+	public static List<KeyValuePair<string, float>> submittedAchievements = new List<KeyValuePair<string, float>>();
+	/// <summary>How many times showLeaderBoards was called.</summary>
+	public static int leaderBoardsShown = 0;
+
+	public static EventDispatcher dispatcher {
+		get { return mDispatcher; }
+	}
+
+	public static void init () {
+		Debug.Log("GameCenter init");
+		answerAfter(30, delegate {
+			Debug.Log("GameCenter player authenticated");
+			mDispatcher.dispatch("game_center_player_authenticated", "stand-in player");
+		});
+	}
+
+	// Signing in takes half a second, as a server would.
+	private static void answerAfter (int frames, System.Action answer) {
+		LaterFrame.run(delegate {
+			if (frames <= 1) {
+				answer();
+			} else {
+				answerAfter(frames - 1, answer);
+			}
+		});
+	}
+
+	public static void showLeaderBoards () {
+		leaderBoardsShown++;
+		Debug.Log("GameCenter showLeaderBoards");
+	}
+
+	public static void reportScore (int score, string leaderboardId) {
+		reportedScores.Add(new KeyValuePair<string, int>(leaderboardId, score));
+		Debug.Log("GameCenter reportScore " + leaderboardId + " " + score);
+	}
+
+	public static void submitAchievement (float percent, string achievementId, bool isCompleteNotification) {
+		submittedAchievements.Add(new KeyValuePair<string, float>(achievementId, percent));
+		Debug.Log("GameCenter submitAchievement " + achievementId + " " + percent);
+	}
+}

@@ -1,0 +1,101 @@
+// Stand-in for the iOS native plug-in: App Store billing that never charges; every purchase fails unless a test approves it.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ProductTemplate {
+	public string id;
+	public string localizedPrice = "";
+}
+
+public class IOSStoreKitResponce {
+	public string productIdentifier;
+
+	public override string ToString () {
+		return "IOSStoreKitResponce " + productIdentifier;
+	}
+}
+
+public class InAppPurchaseManager : EventDispatcher {
+	private const string PAYMENT_NOT_AVAILABLE = "Payment not available";
+
+	private static InAppPurchaseManager mInstance;
+	private static Dictionary<string, string> prices = new Dictionary<string, string>();
+
+	private List<string> productIds = new List<string>();
+	private List<ProductTemplate> mProducts = new List<ProductTemplate>();
+	private bool storeLoaded = false;
+	private int approvedPurchases = 0;
+
+	public static InAppPurchaseManager instance {
+		get {
+			if (mInstance == null) {
+				mInstance = new InAppPurchaseManager();
+			}
+			return mInstance;
+		}
+	}
+
+	/// <summary>The price loadStore lists for a product (tests only).</summary>
+	public static void setPrice (string productId, string price) {
+		prices[productId] = price;
+	}
+
+	/// <summary>Lets the next buyProduct succeed (tests only); used up by that purchase.</summary>
+	public void approveNextPurchase () {
+		approvedPurchases = 1;
+	}
+
+	public bool isStoreLoaded {
+		get { return storeLoaded; }
+	}
+
+	public List<ProductTemplate> products {
+		get { return mProducts; }
+	}
+
+	public void addProductId (string productId) {
+		if (!productIds.Contains(productId)) {
+			productIds.Add(productId);
+		}
+	}
+
+	public void loadStore () {
+		Debug.Log("InAppPurchaseManager loadStore");
+		LaterFrame.run(delegate {
+			mProducts.Clear();
+			foreach (string id in productIds) {
+				ProductTemplate p = new ProductTemplate();
+				p.id = id;
+				string price;
+				p.localizedPrice = prices.TryGetValue(id, out price) ? price : "";
+				mProducts.Add(p);
+			}
+			storeLoaded = true;
+			Debug.Log("InAppPurchaseManager store loaded: " + mProducts.Count + " products");
+		});
+	}
+
+	public void buyProduct (string productId) {
+		bool approved = approvedPurchases > 0;
+		approvedPurchases = 0;
+		Debug.Log("InAppPurchaseManager buyProduct " + productId);
+		LaterFrame.run(delegate {
+			if (approved) {
+				IOSStoreKitResponce response = new IOSStoreKitResponce();
+				response.productIdentifier = productId;
+				Debug.Log("InAppPurchaseManager product_bought " + productId);
+				dispatch("product_bought", response);
+			} else {
+				Debug.Log("InAppPurchaseManager transaction_failed " + productId);
+				dispatch("transaction_failed", PAYMENT_NOT_AVAILABLE);
+			}
+		});
+	}
+
+	public void restorePurchases () {
+		Debug.Log("InAppPurchaseManager restorePurchases");
+		LaterFrame.run(delegate {
+			dispatch("restore_transaction_failed", PAYMENT_NOT_AVAILABLE);
+		});
+	}
+}
