@@ -13,19 +13,19 @@ public static class FlightProps
 		lane = gsc != null && gsc.laneLayouts != null && gsc.laneLayouts.Length > 0 ? gsc.laneLayouts[0].lanes[0] : Vector3.zero;
 		hud();
 		for (int i = 1; i <= 3; i++) {
-			pickup("Coin" + i, lane.x, 150 + 5 * i, 1, string.Empty);
+			pickup("Coin" + i, lane.x, 155 + 5 * i, 1, string.Empty);
 		}
 		for (int i = 1; i <= 4; i++) {
-			at("Crate" + i, lane.x, 170 + 5 * i, 1.5f).AddComponent<CargoCrate>();
+			at("Crate" + i, lane.x, 175 + 5 * i, 1.5f).AddComponent<CargoCrate>();
 		}
-		gate<DeliverCargoAction>("DeliverGate", 195);
-		pickup("ScorePowerup", lane.x, 205, 0, "score");
-		pickup("MagnetPowerup", lane.x, 215, 0, "magnet");
-		pickup("SideCoin", lane.x + 4, 235, 1, string.Empty);
-		pickup("StrayCoin", lane.x + 4, 245, 1, string.Empty).GetComponent<Pickup>().canMagnet = false;
-		gate<PickupCargoAction>("CargoPickupGate", 255).cargo = at("Cargo", lane.x + 3, 255, 0).AddComponent<Cargo>();
-		at("Dock", lane.x - 6, 270, 0).transform.parent = gate<RemoveCargoAction>("CargoDropGate", 270).transform;
-		CharacterDialogAction talk = gate<CharacterDialogAction>("DialogGate", 280);
+		gate<DeliverCargoAction>("DeliverGate", 205);
+		pickup("ScorePowerup", lane.x, 212, 0, "score");
+		pickup("MagnetPowerup", lane.x, 220, 0, "magnet");
+		pickup("SideCoin", lane.x + 6, 240, 1, string.Empty);
+		pickup("StrayCoin", lane.x + 6, 250, 1, string.Empty).GetComponent<Pickup>().canMagnet = false;
+		gate<PickupCargoAction>("CargoPickupGate", 260).cargo = at("Cargo", lane.x + 3, 260, 0).AddComponent<Cargo>();
+		gate<RemoveCargoAction>("CargoDropGate", 276);
+		CharacterDialogAction talk = gate<CharacterDialogAction>("DialogGate", 284);
 		talk.character = "lieutenant";
 		talk.dialog = "welcome";
 		CrewMessageAction crew = gate<CrewMessageAction>("CrewGate", 290);
@@ -63,26 +63,17 @@ public static class FlightProps
 		GameObject beacon = at("Beacon", 0, 0, 0);
 		beacon.AddComponent<PlaySoundAction>().soundClip = clip("beacon");
 		gate<TriggerOtherAction>("TriggerOtherGate", 410).target = beacon;
-		at("Rock", lane.x, 420, 1.5f).AddComponent<Obstacle>();
-		gate<TutorialModeAction>("TutorialOffGate", 430).enableTutorialMode = false;
-		gate<TutorialCompleteAction>("TutorialCompleteGate", 435);
-		gate<HyperspaceAction>("HyperspaceExitGate", 440).action = HyperspaceAction.Action.exitHyperspace;
+		at("TutorialRock", lane.x, 420, 1.5f).AddComponent<Obstacle>();
+		gate<TutorialModeAction>("TutorialOffGate", 426).enableTutorialMode = false;
+		gate<TutorialCompleteAction>("TutorialCompleteGate", 429);
+		gate<HyperspaceAction>("HyperspaceExitGate", 438).action = HyperspaceAction.Action.exitHyperspace;
 		toggle("RadarOnGate", 442, true);
-		AfterburnAction burn = gate<AfterburnAction>("AfterburnGate", 445);
-		burn.afterburnerEnabled = true;
+		gate<AfterburnAction>("AfterburnGate", 432).afterburnerEnabled = true;
 		gate<AfterburnAction>("AfterburnOffGate", 450);
 	}
 
 	static void hud()
 	{
-		if (Object.FindObjectOfType<Transmission>() == null) {
-			Transmission t = at("Transmission", 0, 0, 0).AddComponent<Transmission>();
-			t.label = Scenes.label(t.transform, "TransmissionLabel");
-		}
-		if (Object.FindObjectOfType<Message>() == null) {
-			Message m = at("Message", 0, 0, 0).AddComponent<Message>();
-			m.label = Scenes.label(m.transform, "MessageLabel");
-		}
 		if (Object.FindObjectOfType<CoinBink>() == null) {
 			at("CoinBink", 0, 0, 0).AddComponent<CoinBink>().particles = new ParticleSystem[] { at("CoinSparks", 0, 0, 0).AddComponent<ParticleSystem>() };
 		}
@@ -99,7 +90,7 @@ public static class FlightProps
 		if (ship != null && ship.GetComponentInChildren<MagnetField>() == null) {
 			GameObject field = Scenes.child(ship.transform, "MagnetField");
 			field.transform.localPosition = Vector3.zero;
-			field.AddComponent<BoxCollider>().size = new Vector3(12, 6, 12);
+			field.AddComponent<BoxCollider>().size = new Vector3(14, 6, 14);
 			MagnetField magnet = field.AddComponent<MagnetField>();
 			magnet.target = ship.transform;
 			magnet.magnetEffect = Engine.Prefab(() => new GameObject("MagnetSpark").AddComponent<PooledObject>().gameObject).GetComponent<PooledObject>();

@@ -5,11 +5,16 @@ public static class FlightScene
 {
 	public static void register()
 	{
+		registerShips();
+		Engine.RegisterScene("Main", build);
+	}
+
+	static void registerShips()
+	{
 		foreach (string ship in new string[] {"Scout", "Hauler", "Striker"}) {
 			string name = ship;
 			Engine.RegisterResource("Ships/" + name, () => Engine.Prefab(() => shipModel(name)));
 		}
-		Engine.RegisterScene("Main", build);
 	}
 
 	static GameObject shipModel(string name)
@@ -85,7 +90,7 @@ public static class FlightScene
 
 	static PlayerController buildPlayer(Transform root)
 	{
-		GameObject go = obj(root, "Player");
+		GameObject go = obj(null, "Player");
 		go.tag = "Player";
 		PlayerController player = go.AddComponent<PlayerController>();
 		player.pathFollower = go.AddComponent<PathFollower>();

@@ -7,14 +7,6 @@ public static class MenuScenes
 
 	public static void register()
 	{
-		foreach (string ship in new string[] { "Scout", "Hauler", "Striker" }) {
-			string model = ship;
-			Engine.RegisterResource("Ships/" + model, () => Engine.Prefab(() => {
-				GameObject g = new GameObject(model);
-				g.AddComponent<Renderer>().materials = new Material[] { new Material(), new Material() };
-				return g;
-			}));
-		}
 		Engine.RegisterScene("PromoBackdrop", () => new GameObject("PromoBackdrop").AddComponent<PromoBackdrop>());
 		Engine.RegisterScene("MainMenu", () => {
 			GameObject root = new GameObject("MainMenu");
@@ -56,7 +48,6 @@ public static class MenuScenes
 	static void addStore(Transform menu)
 	{
 		Transform store = Scenes.child(menu, "Store").transform;
-		store.position = new Vector3(0, -10000, 0);
 		Scenes.label(store, "StoreTitle").gameObject.AddComponent<StoreName>();
 		StoreList list = store.gameObject.AddComponent<StoreList>();
 		list.grid = add<UIGrid>(store, "StoreGrid");
@@ -88,13 +79,13 @@ public static class MenuScenes
 		list.promotions = new BasePromotion[] { starter, noAds };
 		store.gameObject.AddComponent<ResponseModal>().target = Scenes.child(store, "Waiting");
 		requirePromotion(store, "StarterBadge", "no_ads");
+		store.position = new Vector3(0, -10000, 0);
 	}
 
 	static void buildShipsMenu()
 	{
 		GameObject root = new GameObject("ShipsMenu");
 		Transform t = root.transform;
-		t.position = new Vector3(0, -20000, 0);
 		root.AddComponent<Menu>().menuName = "ShipsMenu";
 		UIPanel ui = root.AddComponent<UIPanel>();
 
@@ -181,6 +172,7 @@ public static class MenuScenes
 		auto.switcher = switcher;
 		auto.paintButton = switcher.buttons[1];
 		requirePromotion(t, "StarterOffer", "no_ads");
+		t.position = new Vector3(0, -20000, 0);
 	}
 
 	static GridProgressBar progressBar(Transform parent, string name)

@@ -27,10 +27,11 @@ public class StorePromotion : BasePromotion {
 	void Update(){
 		if(storeItemId.Length > 0){
 			SaleItem item = SaleItem.get(storeItemId);
-			// Checked every frame, so onPurchase runs on each frame while the item is owned.
+			// Checked every frame until the item is owned; onPurchase then runs once.
 			if(item.playerHasPurchased(Player.getCurrent())){
 				//if we own this already, go to the thanks page or back to the shop
 				onPurchase();
+				enabled = false;
 			}
 		}
 	}

@@ -14,6 +14,7 @@ public class WarningText : MonoBehaviour {
 
 	void Awake () {
 		instance = this;
+		lastShown = float.NegativeInfinity;
 	}
 
 	void OnDestroy () {

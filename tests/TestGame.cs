@@ -23,6 +23,8 @@ public static class TestGame
 		GlobalState.storeManager = null;
 		GlobalState.fb = null;
 		GlobalState.leaderboardManager = null;
+		ObjectPool.reset();
+		TouchControls.forceLane = false;
 		if (freshSave) {
 			User.saveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		}

@@ -270,16 +270,22 @@ namespace UnityEngine
 
 		internal static void Send (GameObject g, string name, object arg, bool hasArg, SendMessageOptions options, bool broadcast)
 		{
-			bool found = false;
-			if (g.activeInHierarchy) {
-				List<Component> receivers = new List<Component>();
-				if (broadcast) receivers.AddRange(g.GetComponentsInChildren<MonoBehaviour>());
-				else receivers.AddRange(g.GetComponents<MonoBehaviour>());
-				foreach (Component c in receivers)
-					if (!c.destroyed && Call(c, name, arg, hasArg)) found = true;
-			}
+			bool found = Deliver(g, name, arg, hasArg, broadcast);
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
+		}
+
+		// Depth first, each object checked when reached, so a child a parent's receiver activates gets the message too.
+		static bool Deliver (GameObject g, string name, object arg, bool hasArg, bool broadcast)
+		{
+			bool found = false;
+			if (g.destroyed || !g.activeInHierarchy) return false;
+			foreach (MonoBehaviour c in g.GetComponents<MonoBehaviour>())
+				if (!c.destroyed && Call(c, name, arg, hasArg)) found = true;
+			if (broadcast)
+				foreach (Transform child in g.transform.children.ToArray())
+					if (Deliver(child.gameObject, name, arg, hasArg, true)) found = true;
+			return found;
 		}
 
 		// ---- triggers

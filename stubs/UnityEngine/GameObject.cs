@@ -100,9 +100,14 @@ namespace UnityEngine
 
 		public static GameObject Find (string name)
 		{
+			string[] path = name.Split('/');
 			foreach (GameObject g in Engine.objects.ToArray())
-				if (!g.destroyed && g.name == name && g.activeInHierarchy) return g;
+				if (!g.destroyed && g.activeInHierarchy && OnPath(g.transform, path, path.Length - 1)) return g;
 			return null;
+		}
+		static bool OnPath (Transform t, string[] path, int i)
+		{
+			return t != null && t.name == path[i] && (i == 0 || OnPath(t.parent, path, i - 1));
 		}
 		public static GameObject FindGameObjectWithTag (string tag)
 		{

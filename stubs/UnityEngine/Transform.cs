@@ -22,9 +22,13 @@ namespace UnityEngine
 			if (ReferenceEquals(p, par)) return;
 			for (Transform t = p; !ReferenceEquals(t, null); t = t.par)
 				if (ReferenceEquals(t, this)) { Debug.LogError("Cannot make a transform a child of itself"); return; }
+			Vector3 wp = position;
+			Quaternion wr = rotation;
 			if (!ReferenceEquals(par, null)) par.children.Remove(this);
 			par = p;
 			if (!ReferenceEquals(p, null)) p.children.Add(this);
+			position = wp;
+			rotation = wr;
 			if (!gameObject.asset && gameObject.activeInHierarchy) Engine.AwakeTree(gameObject);
 		}
 

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class StoreTests
+{
+	static Player player()
+	{
+		return Player.getCurrent();
+	}
+
+	[Fact]
+	public void BuyingFromTheStoreGetsTheUnpaidAnswerAndGrantsNothing()
+	{
+		TestGame.boot();
+		TestGame.log();
+		TestGame.run("click 21credits_small/Buy", "frames 3");
+		string log = TestGame.log();
+		Assert.Contains("purchase_attempt", log);
+		Assert.Contains("IOSMessage Error: Transaction Failed", log);
+		Assert.Contains("purchase_failed", log);
+		Assert.Equal(500, player().getCredits());
+		Assert.Empty(player().purchases);
+		Assert.Equal("Waiting: not active", Program.show("Waiting"));
+	}
+
+	[Fact]
+	public void APaidPromotionRewardsDisablesAdsAndOpensThePaintPanelOnce()
+	{
+		TestGame.boot();
+		Assert.Equal("NoAdsOffer: active", Program.show("NoAdsOffer"));
+		InAppPurchaseManager.instance.approveNextPurchase();
+		TestGame.run("click 00promotion", "frames 10");
+		Assert.Equal(5500, player().getCredits());
+		Assert.Equal(30, player().getPremium());
+		Assert.Contains("no_ads", player().purchases);
+		Assert.True(AdManager.instance.isPurchaseDisabled());
+		Assert.Equal("CreditsLabel: 5500", Program.show("CreditsLabel"));
+		Assert.Equal("NoAdsOffer: not active", Program.show("NoAdsOffer"));
+		Assert.Single(System.Array.FindAll(Object.FindObjectsOfType<Menu>(), m => m.menuName == "ShipsMenu"));
+		Assert.Equal("PaintView: active", Program.show("PaintView"));
+		Assert.Equal("StarterOffer: not active", Program.show("StarterOffer"));
+		Assert.Contains("Dialog ThanksDialog(Clone)", TestGame.log());
+	}
+
+	[Fact]
+	public void TheStoreListsShownItemsByCategoryWithTheStorePrices()
+	{
+		TestGame.boot();
+		player().purchases.Add("credit_doubler");
+		InAppPurchaseManager.setPrice("com.spacerunner.premium_small", "$0.99");
+		InAppPurchaseManager.instance.loadStore();
+		Engine.Frames(2);
+		Application.LoadLevel("MainMenu");
+		Engine.Frames(2);
+		List<string> listed = new List<string>();
+		foreach (Transform t in GameObject.Find("StoreGrid").transform) {
+			listed.Add(t.name);
+		}
+		Assert.Equal(new[] { "00promotion", "01promotion", "11credit_doubler", "20Buy Credits", "21credits_small", "22credits_large", "30Buy Crystals", "31premium_small", "32premium_large" }, listed);
+		Assert.Equal("11credit_doubler/Purchased: active", Program.show("11credit_doubler/Purchased"));
+		Assert.Equal("11credit_doubler/Buy: not active", Program.show("11credit_doubler/Buy"));
+		Assert.Equal("31premium_small/Buy/Price: $0.99", Program.show("31premium_small/Buy/Price"));
+		Assert.Equal("21credits_small/Buy/Price: ", Program.show("21credits_small/Buy/Price"));
+	}
+}
