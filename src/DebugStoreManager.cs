@@ -25,14 +25,7 @@ public class DebugStoreManager : MonoBehaviour, IStoreManager {
 		GameHUD.doOnPurchase();
 	}
 
-	public string storeName() {
-		return "Debug Store";
-	}
-
 	public string getCost(SaleItem item) {
 		return string.Empty;
-	}
-
-	public void restorePurchases() {
 	}
 }

@@ -1,4 +1,3 @@
 public interface IAchievementsClient {
-	bool canUnlockAchievement();
 	void unlockAchievement(Achievement cheevo);
 }

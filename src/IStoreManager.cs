@@ -3,7 +3,5 @@ public interface IStoreManager {
 	bool isLoaded();
 	bool canBuy(SaleItem item);
 	void buy(SaleItem item);
-	string storeName();
 	string getCost(SaleItem item);
-	void restorePurchases();
 }

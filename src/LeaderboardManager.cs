@@ -35,10 +35,6 @@ public class LeaderboardManager {
 		return data != null && data.isAvailable();
 	}
 
-	public bool isLoaded() {
-		return data != null && data.isLoaded();
-	}
-
 	/// <summary>
 	/// Loads the current boards, then last week's snapshot.
 	/// </summary>

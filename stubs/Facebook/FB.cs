@@ -89,11 +89,7 @@ public static class FB {
 	}
 
 	public static class AppEvents {
-		/// <summary>Every event logged, in order.</summary>
-		public static List<string> logged = new List<string>();
-
 		public static void LogEvent (string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null) {
-			logged.Add(logEvent);
 			Debug.Log("FB.AppEvents " + logEvent);
 		}
 	}

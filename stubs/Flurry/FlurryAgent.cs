@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class FlurryAgent {
-	/// <summary>Every line logged by any agent, in order.</summary>
-	public static List<string> recorded = new List<string>();
-
 	public FlurryAgent () {
 	}
 
@@ -32,7 +29,6 @@ public class FlurryAgent {
 	}
 
 	private static void record (string line) {
-		recorded.Add(line);
 		Debug.Log(line);
 	}
 }

@@ -5,8 +5,6 @@ using UnityEngine;
 public static class GameCenterManager {
 	private static EventDispatcher mDispatcher = new EventDispatcher();
 
-	/// <summary>Every reportScore call: leaderboard id and score, in order.</summary>
-	public static List<KeyValuePair<string, int>> reportedScores = new List<KeyValuePair<string, int>>();
 	/// <summary>Every submitAchievement call: achievement id and percent, in order.</summary>
 	public static List<KeyValuePair<string, float>> submittedAchievements = new List<KeyValuePair<string, float>>();
 	/// <summary>How many times showLeaderBoards was called.</summary>
@@ -41,7 +39,6 @@ public static class GameCenterManager {
 	}
 
 	public static void reportScore (int score, string leaderboardId) {
-		reportedScores.Add(new KeyValuePair<string, int>(leaderboardId, score));
 		Debug.Log("GameCenter reportScore " + leaderboardId + " " + score);
 	}
 

@@ -2,14 +2,8 @@
 using UnityEngine;
 
 public class IOSMessage {
-	public string title;
-	public string message;
-
 	public static IOSMessage Create (string title, string message) {
-		IOSMessage m = new IOSMessage();
-		m.title = title;
-		m.message = message;
 		Debug.Log("IOSMessage " + title + ": " + message);
-		return m;
+		return new IOSMessage();
 	}
 }

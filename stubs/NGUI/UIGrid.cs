@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class UIGrid : MonoBehaviour {
-	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 
 	public void Reposition () {

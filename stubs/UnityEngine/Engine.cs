@@ -25,7 +25,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, Func<Object>> resources = new Dictionary<string, Func<Object>>();
 		static readonly Dictionary<string, Object> resourceCache = new Dictionary<string, Object>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-		internal static string loadedLevelName = "";
 
 		public static void RegisterScene (string name, Action build) { scenes[name] = build; }
 		public static void RegisterResource (string path, Func<Object> build) { resources[path] = build; resourceCache.Remove(path); }
@@ -83,7 +82,6 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray()) if (!g.destroyed && ReferenceEquals(g.transform.parent, null)) DestroyNow(g);
 			objects.Clear(); components.Clear(); touching.Clear(); resourceCache.Clear();
 			deferDepth = 0; assetDepth = 0;
-			loadedLevelName = "";
 			Time.Reset(); Input.Reset(); Random.seed = 0;
 			NotificationServices.Reset();
 		}
@@ -198,7 +196,6 @@ namespace UnityEngine
 			if (!additive)
 				foreach (GameObject g in objects.ToArray())
 					if (!g.destroyed && ReferenceEquals(g.transform.parent, null) && !g.keep) DestroyNow(g);
-			loadedLevelName = name;
 			deferDepth++;
 			try { build(); } finally { EndDefer(); }
 		}

@@ -54,11 +54,6 @@ namespace UnityEngine
 			foreach (Component c in comps) if (!c.destroyed && c is T) return (T)(object)c;
 			return default(T);
 		}
-		public Component GetComponent (Type type)
-		{
-			foreach (Component c in comps) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-			return null;
-		}
 		public Component GetComponent (string type)
 		{
 			foreach (Component c in comps) if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
@@ -91,12 +86,10 @@ namespace UnityEngine
 		public void SendMessage (string methodName) { Engine.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver, false); }
 		public void SendMessage (string methodName, object value) { Engine.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver, false); }
 		public void SendMessage (string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, false, options, false); }
-		public void SendMessage (string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value, true, options, false); }
 		public void BroadcastMessage (string methodName) { Engine.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver, true); }
 		public void BroadcastMessage (string methodName, object parameter) { Engine.Send(this, methodName, parameter, true, SendMessageOptions.RequireReceiver, true); }
 		public void BroadcastMessage (string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, false, options, true); }
 		public void BroadcastMessage (string methodName, object parameter, SendMessageOptions options) { Engine.Send(this, methodName, parameter, true, options, true); }
-		public bool CompareTag (string t) { return tag == t; }
 
 		public static GameObject Find (string name)
 		{
@@ -114,7 +107,6 @@ namespace UnityEngine
 			GameObject[] all = FindGameObjectsWithTag(tag);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public static GameObject FindWithTag (string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag (string tag)
 		{
 			List<GameObject> list = new List<GameObject>();

@@ -30,9 +30,7 @@ namespace UnityEngine
 		internal Object CloneRaw () { return (Object)MemberwiseClone(); }
 
 		public static Object Instantiate (Object original) { return Engine.Instantiate(original, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Engine.Instantiate(original, true, position, rotation); }
 		public static void Destroy (Object obj) { Engine.Destroy(obj); }
-		public static void DestroyImmediate (Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad (Object target)
 		{
 			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
@@ -69,28 +67,19 @@ namespace UnityEngine
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		internal virtual void OnCloned (Component source) { }
 
 		public T GetComponent<T> () { return go.GetComponent<T>(); }
-		public Component GetComponent (Type type) { return go.GetComponent(type); }
 		public Component GetComponent (string type) { return go.GetComponent(type); }
-		public T[] GetComponents<T> () { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T> () { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T> (bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage (string methodName) { go.SendMessage(methodName); }
-		public void SendMessage (string methodName, object value) { go.SendMessage(methodName, value); }
 		public void SendMessage (string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-		public void SendMessage (string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 		public void BroadcastMessage (string methodName) { go.BroadcastMessage(methodName); }
 		public void BroadcastMessage (string methodName, object parameter) { go.BroadcastMessage(methodName, parameter); }
 		public void BroadcastMessage (string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
 		public void BroadcastMessage (string methodName, object parameter, SendMessageOptions options) { go.BroadcastMessage(methodName, parameter, options); }
-		public bool CompareTag (string t) { return go.tag == t; }
 	}
 
 	public class Behaviour : Component
@@ -101,6 +90,5 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public static void print (object message) { Debug.Log(message); }
 	}
 }

@@ -33,7 +33,6 @@ namespace UnityEngine
 		static Vector3 mouse;
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static Touch[] touches { get { return new Touch[0]; } }
-		public static int touchCount { get { return 0; } }
 		public static bool GetMouseButton (int button) { return button == 0 && down; }
 		public static bool GetMouseButtonDown (int button) { return button == 0 && down && !wasDown; }
 		public static bool GetMouseButtonUp (int button) { return button == 0 && !down && wasDown; }
@@ -53,7 +52,6 @@ namespace UnityEngine
 		static System.Random rng = new System.Random(0);
 		static int seedValue;
 		public static int seed { get { return seedValue; } set { seedValue = value; rng = new System.Random(value); } }
-		public static float value { get { return (float)rng.NextDouble(); } }
 		public static float Range (float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static Vector3 insideUnitSphere
@@ -65,40 +63,24 @@ namespace UnityEngine
 				}
 			}
 		}
-		public static Vector2 insideUnitCircle
-		{
-			get {
-				while (true) {
-					Vector2 v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-					if (v.sqrMagnitude <= 1f) return v;
-				}
-			}
-		}
 	}
 
 	public static class Debug
 	{
 		public static void Log (object message) { Console.WriteLine(message); }
-		public static void Log (object message, Object context) { Log(message); }
 		public static void LogWarning (object message) { Console.WriteLine(message); }
-		public static void LogWarning (object message, Object context) { LogWarning(message); }
 		public static void LogError (object message) { Console.WriteLine("ERROR: " + message); }
-		public static void LogError (object message, Object context) { LogError(message); }
-		public static void LogException (Exception exception) { LogError(exception); }
 	}
 
 	public class AsyncOperation
 	{
 		internal string sceneName;
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 
 	public static class Application
 	{
-		public static string loadedLevelName { get { return Engine.loadedLevelName; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool isPlaying { get { return true; } }
 		public static void LoadLevel (string name) { Engine.LoadLevel(name, false); }
 		public static void LoadLevelAdditive (string name) { Engine.LoadLevel(name, true); }
 		public static AsyncOperation LoadLevelAdditiveAsync (string name) { return Engine.LoadLevelAsync(name); }
@@ -108,17 +90,12 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static Object Load (string path) { return Engine.LoadResource(path); }
-		public static T Load<T> (string path) where T : Object { return Engine.LoadResource(path) as T; }
 	}
 
 	public struct LayerMask
 	{
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
-		public int value;
-		public static implicit operator int (LayerMask m) { return m.value; }
-		public static implicit operator LayerMask (int v) { return new LayerMask { value = v }; }
 		public static int NameToLayer (string layerName) { return Array.IndexOf(names, layerName); }
-		public static string LayerToName (int layer) { return layer >= 0 && layer < names.Length ? names[layer] ?? "" : ""; }
 	}
 
 	public class LocalNotification
@@ -156,7 +133,6 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
-		public TextAsset () { }
 		public TextAsset (string text) { this.text = text; }
 		public string text { get; set; } = "";
 	}
@@ -167,32 +143,16 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1f;
-		public bool playOnAwake = true;
-		public bool isPlaying { get; private set; }
 		public void Play ()
 		{
-			isPlaying = true;
 			if (clip != null) Debug.Log("Playing " + clip.name);
 		}
-		public void Stop () { isPlaying = false; }
-		public void PlayOneShot (AudioClip c) { if (c != null) Debug.Log("Playing " + c.name); }
 		public static void PlayClipAtPoint (AudioClip clip, Vector3 position) { if (clip != null) Debug.Log("Playing " + clip.name); }
 	}
 
 	public class Camera : Behaviour
 	{
 		public float fieldOfView { get; set; } = 60f;
-		public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstEnabled(); } }
-	}
-
-	static class CameraList
-	{
-		internal static Camera FirstEnabled (this Camera[] all)
-		{
-			foreach (Camera c in all) if (c.enabled) return c;
-			return null;
-		}
 	}
 
 	public class ParticleSystem : Component
@@ -200,14 +160,12 @@ namespace UnityEngine
 		public bool enableEmission { get; set; } = true;
 		public bool isPlaying { get; private set; }
 		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
 		public void Clear () { }
 	}
 
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 		internal virtual void WorldBox (out Vector3 min, out Vector3 max)
 		{
 			Box(Vector3.zero, Vector3.one, out min, out max);
@@ -238,13 +196,7 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled { get; set; } = true;
 		public Material[] materials { get; set; } = new Material[0];
-		public Material material
-		{
-			get { return materials.Length > 0 ? materials[0] : null; }
-			set { if (materials.Length == 0) materials = new Material[1]; materials[0] = value; }
-		}
 		internal override void OnCloned (Component source)
 		{
 			Material[] copy = new Material[materials.Length];

@@ -34,7 +34,6 @@ namespace UnityEngine
 
 		public Transform root { get { Transform t = this; while (!ReferenceEquals(t.par, null)) t = t.par; return t; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild (int index) { return children[index]; }
 		public IEnumerator GetEnumerator () { return children.ToArray().GetEnumerator(); }
 		public Transform Find (string name)
 		{
@@ -47,16 +46,10 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public bool IsChildOf (Transform p)
-		{
-			for (Transform t = this; !ReferenceEquals(t, null); t = t.par) if (ReferenceEquals(t, p)) return true;
-			return false;
-		}
 
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
 		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
-		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -68,12 +61,9 @@ namespace UnityEngine
 			get { return ReferenceEquals(par, null) ? lr : par.rotation * lr; }
 			set { lr = ReferenceEquals(par, null) ? value : Quaternion.Inverse(par.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return ReferenceEquals(par, null) ? ls : Vector3.Scale(par.lossyScale, ls); } }
 
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 
 		public Vector3 TransformPoint (Vector3 p)
 		{
@@ -88,27 +78,13 @@ namespace UnityEngine
 		}
 		static float Div (float a, float b) { return b == 0f ? 0f : a / b; }
 		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection (Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void LookAt (Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt (Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt (Vector3 worldPosition, Vector3 worldUp)
 		{
 			Vector3 d = worldPosition - position;
 			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
 		}
 
-		public void Rotate (Vector3 eulers) { Rotate(eulers, Space.Self); }
-		public void Rotate (float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate (Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) lr = lr * q;
-			else rotation = q * rotation;
-		}
-
-		public void Translate (Vector3 translation) { Translate(translation, Space.Self); }
-		public void Translate (float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
 		public void Translate (Vector3 translation, Space relativeTo)
 		{
 			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
