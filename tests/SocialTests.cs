@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.IO;
-using System.Reflection;
 using com.shephertz.app42.paas.sdk.csharp;
 using UnityEngine;
 using Xunit;
@@ -9,14 +7,8 @@ using Xunit;
 /// Jobs 11-15: Facebook and leaderboards, Game Center, analytics, notifications and settings, jobs and tutorials.
 public class SocialTests
 {
-	// The SDK sessions and the social registry outlive a boot, as they outlive a scene: start each test signed out.
 	static string boot(bool freshSave = true)
 	{
-		FB.Logout();
-		BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
-		typeof(GameCenterClient).GetField("sessionConnected", flags).SetValue(null, false);
-		typeof(GameCenterClient).GetField("connecting", flags).SetValue(null, false);
-		((IDictionary)typeof(SocialUser).GetField("users", flags).GetValue(null)).Clear();
 		TestGame.boot(freshSave);
 		return TestGame.log();
 	}

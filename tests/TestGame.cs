@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +21,12 @@ public static class TestGame
 			Scenes.register();
 			registered = true;
 		}
+		// The SDK sessions and the social registry outlive a boot, as they outlive a scene: each test starts signed out.
+		FB.Logout();
+		BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
+		typeof(GameCenterClient).GetField("sessionConnected", flags).SetValue(null, false);
+		typeof(GameCenterClient).GetField("connecting", flags).SetValue(null, false);
+		((IDictionary)typeof(SocialUser).GetField("users", flags).GetValue(null)).Clear();
 		GlobalState.track = null;
 		GlobalState.storeManager = null;
 		GlobalState.fb = null;
