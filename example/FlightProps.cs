@@ -1,4 +1,4 @@
-// The props along the Main scene's path (z 150-450): pickups, cargo and the scripted triggers, placed as a scene file would.
+// The props along the Main scene's path (z 85-450): pickups, cargo and the scripted triggers, placed as a scene file would.
 using UnityEngine;
 
 public static class FlightProps
@@ -12,6 +12,12 @@ public static class FlightProps
 		GameSceneController gsc = Object.FindObjectOfType<GameSceneController>();
 		lane = gsc != null && gsc.laneLayouts != null && gsc.laneLayouts.Length > 0 ? gsc.laneLayouts[0].lanes[0] : Vector3.zero;
 		hud();
+		pickup("DamagePowerup", lane.x + 3, 88, 0, "extra_damage");
+		LockControlsAction force = gate<LockControlsAction>("ForceLaneGate", 103);
+		force.forceLane = true;
+		force.forcedLane = 1;
+		gate<LockControlsAction>("ReleaseLaneGate", 113);
+		pickup("ShieldPowerup", lane.x, 155, 0, "shield_recharge");
 		for (int i = 1; i <= 3; i++) {
 			pickup("Coin" + i, lane.x, 155 + 5 * i, 1, string.Empty);
 		}
@@ -21,7 +27,9 @@ public static class FlightProps
 		gate<DeliverCargoAction>("DeliverGate", 205);
 		pickup("ScorePowerup", lane.x, 212, 0, "score");
 		pickup("MagnetPowerup", lane.x, 220, 0, "magnet");
+		pickup("EnergyPowerup", lane.x, 230, 0, "energy_recharge");
 		pickup("SideCoin", lane.x + 6, 240, 1, string.Empty);
+		at("SideCrate", lane.x - 6, 245, 1.5f).AddComponent<CargoCrate>();
 		pickup("StrayCoin", lane.x + 6, 250, 1, string.Empty).GetComponent<Pickup>().canMagnet = false;
 		gate<PickupCargoAction>("CargoPickupGate", 260).cargo = at("Cargo", lane.x + 3, 260, 0).AddComponent<Cargo>();
 		gate<RemoveCargoAction>("CargoDropGate", 276);

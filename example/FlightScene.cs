@@ -147,6 +147,7 @@ public static class FlightScene
 
 		player.gameCamera = obj(go.transform, "GameCamera", 0, 2, -6).AddComponent<GameCamera>();
 		GameCamera cam = player.gameCamera;
+		player.controls.gameCamera = cam;
 		cam.follower = player.pathFollower;
 		cam.theCamera = obj(cam.transform, "Camera").AddComponent<Camera>();
 		cam.deathCamera = obj(cam.transform, "DeathCamera").AddComponent<Camera>();
