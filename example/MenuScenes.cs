@@ -162,6 +162,7 @@ public static class MenuScenes
 
 		PanelSwitcher switcher = add<PanelSwitcher>(t, "Panels");
 		switcher.panels = new GameObject[] { statsPanel, view };
+		switcher.carousel = carousel;
 		switcher.buttons = new PanelSwitchButton[] { add<PanelSwitchButton>(t, "StatsButton"), add<PanelSwitchButton>(t, "PaintButton") };
 		for (int i = 0; i < 2; i++) {
 			switcher.buttons[i].switcher = switcher;

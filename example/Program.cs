@@ -135,16 +135,20 @@ public static class Program
 		foreach (Job j in Job.playerGetJobs(p)) {
 			jobs.Add(j.id + " " + j.goal.getGameProgress() + "/" + j.target);
 		}
-		CurrentShip hangar = Object.FindObjectOfType<CurrentShip>();
-		Renderer model = hangar != null ? hangar.GetComponentInChildren<Renderer>() : null;
-		string shown = model != null ? "\nhangar: " + model.name + " " + model.materials[0].color + " " + model.materials[1].color : "";
+		List<string> shown = new List<string>();
+		foreach (CurrentShip current in Object.FindObjectsOfType<CurrentShip>()) {
+			Renderer model = current.GetComponentInChildren<Renderer>();
+			if (model != null) {
+				shown.Add(current.name + " " + model.name + " " + model.materials[0].color + " " + model.materials[1].color);
+			}
+		}
 		Cargo cargo = Object.FindObjectOfType<Cargo>();
 		return "run: score " + GameState.getScore() + ", coins " + GameState.getCoins() + ", distance " + Mathf.FloorToInt(GameState.distance)
 			+ ", health " + GameState.health + "/" + GameState.maxHealth + ", shields " + GameState.shieldCharge + ", energy " + GameState.energy
 			+ ", lane " + (controls != null ? controls.getCurrentLane().ToString() : "-") + ", alive " + GameState.alive + ", flying " + !GameState.preflight
 			+ "\nplayer: credits " + p.getCredits() + ", premium " + p.getPremium() + ", selected " + p.getSelectedShip()
 			+ ", owned " + string.Join(",", owned) + "\nships: " + string.Join("; ", ships)
-			+ "\npurchases: " + string.Join(",", bought) + "\njobs: " + string.Join("; ", jobs) + shown
+			+ "\npurchases: " + string.Join(",", bought) + "\njobs: " + string.Join("; ", jobs) + "\nshown: " + string.Join("; ", shown)
 			+ "\ncargo: delivered " + (GameState.counters == null ? 0 : GameState.getCounter(CounterJob.Type.deliver_cargo)) + ", Cargo on " + (cargo != null && cargo.transform.parent != null ? cargo.transform.parent.name : "-")
 			+ "\nleaderboard: " + (GlobalState.leaderboardManager == null ? "-" : string.Join(", ", GlobalState.leaderboardManager.getLeaderboardData(LeaderboardManager.Type.Score).ConvertAll(u => (u.firstName != "" ? u.firstName : "you") + " " + u.getScore(LeaderboardManager.Type.Score) + " (week " + u.getScore(LeaderboardManager.Type.ScoreWeekly) + ", " + u.getScore(LeaderboardManager.Type.Distance) + " m)")));
 	}

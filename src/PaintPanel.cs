@@ -116,6 +116,7 @@ public class PaintPanel : MonoBehaviour {
 			//save
 			User.getCurrent().persist();
 			requireUpdate = true;
+			transform.root.BroadcastMessage("ChangeShip", currentShip.id);
 			
 			if(!fromPurchase){
 				GameAudio.playEffect(usePaintSound);

@@ -64,6 +64,29 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void TheStatsPanelShownAgainActsOnTheCentredShip()
+	{
+		openHangar();
+		player().addShip("hauler");
+		player().addCredits(1000);
+		TestGame.run("click PaintButton", "send Carousel nextPanel", "frames 1", "click StatsButton", "click UpgradeHull", "frames 1");
+		Assert.Equal(1, Spaceship.get("hauler").playerStatLevel(player(), Spaceship.StatType.Hull));
+		Assert.Equal(0, Spaceship.get("scout").playerStatLevel(player(), Spaceship.StatType.Hull));
+	}
+
+	[Fact]
+	public void AppliedPaintReachesTheHangarAndFlightShips()
+	{
+		openHangar();
+		TestGame.run("click PaintButton", "click color_1", "frames 1", "click BuyColor", "frames 1");
+		Color red = ShipColor.get("red").toColor();
+		foreach (CurrentShip ship in Object.FindObjectsOfType<CurrentShip>()) {
+			Assert.Equal(red, ship.GetComponentInChildren<Renderer>().materials[0].color);
+		}
+		Assert.Equal(2, Object.FindObjectsOfType<CurrentShip>().Length);
+	}
+
+	[Fact]
 	public void ColoursAreOwnedWhenFreeOrBoughtAndDefaultIsTheShipsOwn()
 	{
 		TestGame.boot();

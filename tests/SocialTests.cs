@@ -95,7 +95,7 @@ public class SocialTests
 	public void FlurryLogsTheGamesEventsAndClosesItsSession()
 	{
 		string booted = boot();
-		TestGame.run("click FBLoginButton", "frames 5", "click Buy", "frames 3");
+		TestGame.run("click FBLoginButton", "frames 5", "click Buy", "frames 20");
 		fly("send TutorialCompleteGate Trigger");
 		int score = GameState.getScore(), coins = GameState.getCoinsFinal(), coinsBase = GameState.getCoins(), distance = (int)GameState.distance;
 		TestGame.run("background", "foreground", "quit");

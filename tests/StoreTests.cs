@@ -15,7 +15,11 @@ public class StoreTests
 		TestGame.boot();
 		TestGame.log();
 		TestGame.run("click 21credits_small/Buy", "frames 3");
+		Assert.Equal("Waiting: active", Program.show("Waiting"));
 		string log = TestGame.log();
+		Assert.DoesNotContain("Transaction Failed", log);
+		TestGame.run("frames 15");
+		log += TestGame.log();
 		Assert.Contains("purchase_attempt", log);
 		Assert.Contains("IOSMessage Error: Transaction Failed", log);
 		Assert.Contains("purchase_failed", log);
@@ -30,7 +34,7 @@ public class StoreTests
 		TestGame.boot();
 		Assert.Equal("NoAdsOffer: active", Program.show("NoAdsOffer"));
 		InAppPurchaseManager.instance.approveNextPurchase();
-		TestGame.run("click 00promotion", "frames 10");
+		TestGame.run("click 00promotion", "frames 20");
 		Assert.Equal(5500, player().getCredits());
 		Assert.Equal(30, player().getPremium());
 		Assert.Contains("no_ads", player().purchases);
@@ -48,9 +52,6 @@ public class StoreTests
 	{
 		TestGame.boot();
 		player().purchases.Add("credit_doubler");
-		InAppPurchaseManager.setPrice("com.spacerunner.premium_small", "$0.99");
-		InAppPurchaseManager.instance.loadStore();
-		Engine.Frames(2);
 		Application.LoadLevel("MainMenu");
 		Engine.Frames(2);
 		List<string> listed = new List<string>();
@@ -60,7 +61,7 @@ public class StoreTests
 		Assert.Equal(new[] { "00promotion", "01promotion", "11credit_doubler", "20Buy Credits", "21credits_small", "22credits_large", "30Buy Crystals", "31premium_small", "32premium_large" }, listed);
 		Assert.Equal("11credit_doubler/Purchased: active", Program.show("11credit_doubler/Purchased"));
 		Assert.Equal("11credit_doubler/Buy: not active", Program.show("11credit_doubler/Buy"));
-		Assert.Equal("31premium_small/Buy/Price: $0.99", Program.show("31premium_small/Buy/Price"));
-		Assert.Equal("21credits_small/Buy/Price: ", Program.show("21credits_small/Buy/Price"));
+		Assert.Equal("31premium_small/Buy/Price: $1.99", Program.show("31premium_small/Buy/Price"));
+		Assert.Equal("21credits_small/Buy/Price: $0.99", Program.show("21credits_small/Buy/Price"));
 	}
 }

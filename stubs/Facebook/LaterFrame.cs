@@ -19,6 +19,17 @@ internal class LaterFrame : MonoBehaviour {
 		queued.Add(new KeyValuePair<int, Action>(frame, action));
 	}
 
+	/// <summary>Runs action frames frames later, as a server's answer would come.</summary>
+	public static void after (int frames, Action action) {
+		run(delegate {
+			if (frames <= 1) {
+				action();
+			} else {
+				after(frames - 1, action);
+			}
+		});
+	}
+
 	void Update () {
 		while (queued.Count > 0 && queued[0].Key < Time.frameCount) {
 			Action action = queued[0].Value;

@@ -16,20 +16,10 @@ public static class GameCenterManager {
 
 	public static void init () {
 		Debug.Log("GameCenter init");
-		answerAfter(30, delegate {
+		// Signing in takes half a second, as a server would.
+		LaterFrame.after(30, delegate {
 			Debug.Log("GameCenter player authenticated");
 			mDispatcher.dispatch("game_center_player_authenticated", "stand-in player");
-		});
-	}
-
-	// Signing in takes half a second, as a server would.
-	private static void answerAfter (int frames, System.Action answer) {
-		LaterFrame.run(delegate {
-			if (frames <= 1) {
-				answer();
-			} else {
-				answerAfter(frames - 1, answer);
-			}
 		});
 	}
 

@@ -1,5 +1,8 @@
 // Stand-in for the iOS native plug-in: App Store billing that never charges; every purchase fails unless a test approves it.
+// The store's products and prices are read from IOSNative/products.json; a purchase is answered a quarter of a second later.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 public class ProductTemplate {
@@ -17,9 +20,9 @@ public class IOSStoreKitResponce {
 
 public class InAppPurchaseManager : EventDispatcher {
 	private const string PAYMENT_NOT_AVAILABLE = "Payment not available";
+	private const int PURCHASE_FRAMES = 15;
 
 	private static InAppPurchaseManager mInstance;
-	private static Dictionary<string, string> prices = new Dictionary<string, string>();
 
 	private List<string> productIds = new List<string>();
 	private List<ProductTemplate> mProducts = new List<ProductTemplate>();
@@ -33,11 +36,6 @@ public class InAppPurchaseManager : EventDispatcher {
 			}
 			return mInstance;
 		}
-	}
-
-	/// <summary>The price loadStore lists for a product (tests only).</summary>
-	public static void setPrice (string productId, string price) {
-		prices[productId] = price;
 	}
 
 	/// <summary>Lets the next buyProduct succeed (tests only); used up by that purchase.</summary>
@@ -62,12 +60,13 @@ public class InAppPurchaseManager : EventDispatcher {
 	public void loadStore () {
 		Debug.Log("InAppPurchaseManager loadStore");
 		LaterFrame.run(delegate {
+			string path = Path.Combine(AppContext.BaseDirectory, "IOSNative", "products.json");
+			JSONObject prices = new JSONObject(File.Exists(path) ? File.ReadAllText(path) : null);
 			mProducts.Clear();
 			foreach (string id in productIds) {
 				ProductTemplate p = new ProductTemplate();
 				p.id = id;
-				string price;
-				p.localizedPrice = prices.TryGetValue(id, out price) ? price : "";
+				p.localizedPrice = prices.HasField(id) ? prices[id].str : "";
 				mProducts.Add(p);
 			}
 			storeLoaded = true;
@@ -79,7 +78,7 @@ public class InAppPurchaseManager : EventDispatcher {
 		bool approved = approvedPurchases > 0;
 		approvedPurchases = 0;
 		Debug.Log("InAppPurchaseManager buyProduct " + productId);
-		LaterFrame.run(delegate {
+		LaterFrame.after(PURCHASE_FRAMES, delegate {
 			if (approved) {
 				IOSStoreKitResponce response = new IOSStoreKitResponce();
 				response.productIdentifier = productId;
