@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Hides the login prompt while the SDK is not ready, while a login is loading, and after one
-/// attempt.
+/// attempt until a login hides the button.
 /// </summary>
 public class FBLoginButton : MonoBehaviour {
 	public GameObject loggedoutDisplay;
@@ -44,5 +44,10 @@ public class FBLoginButton : MonoBehaviour {
 			loginAttempted = true;
 			GlobalState.fb.login();
 		}
+	}
+	
+	void OnDisable ()
+	{
+		loginAttempted = false;
 	}
 }

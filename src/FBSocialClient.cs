@@ -103,7 +103,7 @@ public class FBSocialClient {
 			this.loadingUser = false;
 			
 			Debug.Log("Fabeook User Data Returned");
-			string fixedText = System.Text.RegularExpressions.Regex.Unescape(result.Text);
+			string fixedText = result.Text;
 			Debug.Log(fixedText);
 	        JSONObject fd = new JSONObject(fixedText);
 			userData = new Dictionary<string, JSONObject>();

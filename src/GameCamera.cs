@@ -217,7 +217,7 @@ public class GameCamera : MonoBehaviour
 		float distance = Vector3.Distance(from, to);
 		float timeToMax = distance / speed;
 
-		skewSpeed = distance / (timeToMax - skewDelay);
+		skewSpeed = Mathf.Max(distance / (timeToMax - skewDelay), speed);
 
 		moveTarget = to;
 

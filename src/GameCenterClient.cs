@@ -83,6 +83,7 @@ public class GameCenterClient: IAchievementsClient, ISecondaryLeaderboard {
 	
 	static void ConnectionFailed(CEvent e) {
 		TestScoreButton.msg = e.name + ":" + e.ToString();
+		GameCenterClient.connecting = false;
 	}
 	
 	public void logScore(int amount) {

@@ -16,9 +16,9 @@ public class GameCenterLeaderboardButton : MonoBehaviour {
 	}
 	
 	void OnClick () {
-		bool isConnected = GameCenterClient.isAccountConnected();
-		// Uses the stored account flag, not the session. showLeaderboards does nothing until a
-		// session in this run has connected.
+		bool isConnected = GameCenterClient.isSessionConnected();
+		// Uses the session, not the stored account flag: showLeaderboards does nothing until a
+		// session in this run has connected, so until then a tap connects.
 		if(isConnected) {
 			GameCenterClient.showLeaderboards();
 		} else if(!GameCenterClient.isConnecting()) {

@@ -24,7 +24,7 @@ public class Shake : MonoBehaviour {
 	void Update () {
 		if(shakeTime > 0 || currentOffset != targetOffset) {
 			//Normal movement
-			currentOffset = Vector3.MoveTowards(currentOffset, targetOffset, amplitude*frequency);
+			currentOffset = Vector3.MoveTowards(currentOffset, targetOffset, amplitude*frequency*Time.deltaTime);
 			transform.localPosition = startPosition + currentOffset;
 
 			//Timing
@@ -48,8 +48,8 @@ public class Shake : MonoBehaviour {
 	}
 
 	public void doShake(float time) {
-		// Recapturing the base here picks up any movement made since the last shake.
-		startPosition = transform.localPosition;
+		// Recapturing the base here picks up any movement made since the last shake, less its offset.
+		startPosition = transform.localPosition - currentOffset;
 		shakeTime = time;
 	}
 }

@@ -58,11 +58,11 @@ public class StoreList : MonoBehaviour {
 			h.setText(name);
 			// Names begin with the category count so the grid's name sort keeps headers, items and
 			// categories in order.
-			h.gameObject.name = categoryCount + "0" + name;
+			h.gameObject.name = categoryCount + "00" + name;
 				
 		}	
 		string[] keys = SaleItem.getAllKeys();
-		// Restarts at 1 so the header's "0" sorts first.
+		// Restarts at 1 so the header's "00" sorts first; two digits keep ten or more items in order.
 		entityCount = 1;
 		foreach(string key in keys){
 			SaleItem item = SaleItem.get(key);
@@ -74,7 +74,7 @@ public class StoreList : MonoBehaviour {
 				panel.transform.parent = grid.transform;
 				panel.transform.localScale = Vector3.one;
 				panel.setItem(key);
-				panel.gameObject.name = categoryCount + "" + entityCount + key;
+				panel.gameObject.name = categoryCount + "" + entityCount.ToString("00") + key;
 				
 				entityCount++;
 			}
@@ -91,7 +91,7 @@ public class StoreList : MonoBehaviour {
 				BasePromotion prom = Instantiate(panel) as BasePromotion;
 				prom.transform.parent = grid.transform;
 				prom.transform.localScale = Vector3.one;
-				prom.gameObject.name = "" + categoryCount + "" + entityCount + "promotion";
+				prom.gameObject.name = "" + categoryCount + "" + entityCount.ToString("00") + "promotion";
 				
 				entityCount++;
 			}

@@ -79,7 +79,7 @@ public class TouchControls : MonoBehaviour {
 				ProcessTouch(t.fingerId, t.position, Phase.start);
 			} else if(t.phase == TouchPhase.Moved) {
 				ProcessTouch(t.fingerId, t.position, Phase.update);
-			} else if(t.phase == TouchPhase.Ended) {
+			} else if(t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) {
 				ProcessTouch(t.fingerId, t.position, Phase.end);
 			}
 		}

@@ -64,6 +64,15 @@ public class FlightTests
 		Assert.Equal(1, lane());
 		TestGame.run("drag 568 320 570 330");
 		Assert.Equal(1, lane());
+
+		// A touch the system cancels is released like an ended one, so the next drag still steers.
+		Input.SetTouches(new Touch { fingerId = 1, position = new Vector2(568, 320), phase = TouchPhase.Began });
+		TestGame.run("frames 1");
+		Input.SetTouches(new Touch { fingerId = 1, position = new Vector2(568, 320), phase = TouchPhase.Canceled });
+		TestGame.run("frames 1");
+		Input.SetTouches();
+		TestGame.run("drag 568 320 800 320");
+		Assert.Equal(0, lane());
 	}
 
 	[Fact]
@@ -141,6 +150,24 @@ public class FlightTests
 		Assert.Contains("flight_complete", log);
 		Assert.Equal("ResultsScore: " + score, Program.show("ResultsScore"));
 		Assert.Equal(500 + GameState.getCoinsFinal(), p.getCredits());
+	}
+
+	[Fact]
+	public void QuickHitsShakeTheCameraThenItSettlesWhereItStood()
+	{
+		fly(60);
+		Transform camera = GameSceneController.find().player.gameCamera.transform;
+		Vector3 start = camera.localPosition;
+		GameState.shieldCharge = 10;
+		Obstacle rock = new GameObject("TestRock").AddComponent<Obstacle>();
+		rock.damage = 1;
+		SpaceshipController ship = GameSceneController.find().player.spaceship;
+		ship.doDamage(rock);
+		TestGame.run("frames 3");
+		Assert.NotEqual(start, camera.localPosition);
+		ship.doDamage(rock);
+		TestGame.run("frames 120");
+		Assert.Equal(start, camera.localPosition);
 	}
 
 	[Fact]

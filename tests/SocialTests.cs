@@ -57,7 +57,7 @@ public class SocialTests
 	{
 		boot();
 		TestGame.run("click FBLoginButton", "frames 5", "click FBLogoutButton", "frames 2");
-		Assert.Equal("FBLoginButton: active", show("FBLoginButton"));
+		Assert.Equal("FBLoginPrompt: Log in with Facebook", show("FBLoginPrompt"));
 		TestGame.log();
 		TestGame.run("click TestScoreButton", "frames 2");
 		Assert.DoesNotContain("SaveUserScore", TestGame.log());
@@ -73,6 +73,10 @@ public class SocialTests
 	public void GameCenterConnectsThenShowsBoardsAndReceivesScoresAndAchievements()
 	{
 		boot();
+		// A refused sign-in ends the attempt, so the next tap connects again.
+		GameCenterManager.refuseNextSignIn = true;
+		TestGame.run("click GameCenterLeaderboardButton", "frames 35");
+		Assert.Equal("GameCenterStatus: not active", show("GameCenterStatus"));
 		TestGame.run("click GameCenterLeaderboardButton", "frames 5");
 		Assert.Equal("GameCenterStatus: " + Loc.t("ios_gamecenter_connecting"), show("GameCenterStatus"));
 		TestGame.run("frames 30");

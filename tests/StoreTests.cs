@@ -14,7 +14,7 @@ public class StoreTests
 	{
 		TestGame.boot();
 		TestGame.log();
-		TestGame.run("click 21credits_small/Buy", "frames 3");
+		TestGame.run("click 201credits_small/Buy", "frames 3");
 		Assert.Equal("Waiting: active", Program.show("Waiting"));
 		string log = TestGame.log();
 		Assert.DoesNotContain("Transaction Failed", log);
@@ -34,7 +34,7 @@ public class StoreTests
 		TestGame.boot();
 		Assert.Equal("NoAdsOffer: active", Program.show("NoAdsOffer"));
 		InAppPurchaseManager.instance.approveNextPurchase();
-		TestGame.run("click 00promotion", "frames 20");
+		TestGame.run("click 000promotion", "frames 20");
 		Assert.Equal(5500, player().getCredits());
 		Assert.Equal(30, player().getPremium());
 		Assert.Contains("no_ads", player().purchases);
@@ -58,10 +58,10 @@ public class StoreTests
 		foreach (Transform t in GameObject.Find("StoreGrid").transform) {
 			listed.Add(t.name);
 		}
-		Assert.Equal(new[] { "00promotion", "01promotion", "11credit_doubler", "20Buy Credits", "21credits_small", "22credits_large", "30Buy Crystals", "31premium_small", "32premium_large" }, listed);
-		Assert.Equal("11credit_doubler/Purchased: active", Program.show("11credit_doubler/Purchased"));
-		Assert.Equal("11credit_doubler/Buy: not active", Program.show("11credit_doubler/Buy"));
-		Assert.Equal("31premium_small/Buy/Price: $1.99", Program.show("31premium_small/Buy/Price"));
-		Assert.Equal("21credits_small/Buy/Price: $0.99", Program.show("21credits_small/Buy/Price"));
+		Assert.Equal(new[] { "000promotion", "001promotion", "101credit_doubler", "200Buy Credits", "201credits_small", "202credits_large", "300Buy Crystals", "301premium_small", "302premium_large" }, listed);
+		Assert.Equal("101credit_doubler/Purchased: active", Program.show("101credit_doubler/Purchased"));
+		Assert.Equal("101credit_doubler/Buy: not active", Program.show("101credit_doubler/Buy"));
+		Assert.Equal("301premium_small/Buy/Price: $1.99", Program.show("301premium_small/Buy/Price"));
+		Assert.Equal("201credits_small/Buy/Price: $0.99", Program.show("201credits_small/Buy/Price"));
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the iOS native plug-in: Game Center that signs in half a second later and records scores and achievements.
+// Stand-in for the iOS native plug-in: Game Center that signs in half a second later (or refuses, when a test asks) and records scores and achievements.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,6 +9,8 @@ public static class GameCenterManager {
 	public static List<KeyValuePair<string, float>> submittedAchievements = new List<KeyValuePair<string, float>>();
 	/// <summary>How many times showLeaderBoards was called.</summary>
 	public static int leaderBoardsShown = 0;
+	/// <summary>Set by a test: the next sign-in fails.</summary>
+	public static bool refuseNextSignIn = false;
 
 	public static EventDispatcher dispatcher {
 		get { return mDispatcher; }
@@ -18,6 +20,11 @@ public static class GameCenterManager {
 		Debug.Log("GameCenter init");
 		// Signing in takes half a second, as a server would.
 		LaterFrame.after(30, delegate {
+			if (refuseNextSignIn) {
+				refuseNextSignIn = false;
+				mDispatcher.dispatch("game_center_player_authentification_failed", "refused");
+				return;
+			}
 			Debug.Log("GameCenter player authenticated");
 			mDispatcher.dispatch("game_center_player_authenticated", "stand-in player");
 		});

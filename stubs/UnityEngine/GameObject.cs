@@ -35,6 +35,7 @@ namespace UnityEngine
 		public void SetActive (bool value)
 		{
 			if (active == value) return;
+			if (!value && !asset && activeInHierarchy) Engine.Send(this, "OnDisable", null, false, SendMessageOptions.DontRequireReceiver, true);
 			active = value;
 			if (value && !asset) Engine.AwakeTree(this);
 		}

@@ -31,14 +31,16 @@ namespace UnityEngine
 	{
 		static bool down, wasDown;
 		static Vector3 mouse;
+		static Touch[] touchList = new Touch[0];
 		public static Vector3 mousePosition { get { return mouse; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
+		public static Touch[] touches { get { return touchList; } }
+		public static void SetTouches (params Touch[] list) { touchList = list; }
 		public static bool GetMouseButton (int button) { return button == 0 && down; }
 		public static bool GetMouseButtonDown (int button) { return button == 0 && down && !wasDown; }
 		public static bool GetMouseButtonUp (int button) { return button == 0 && !down && wasDown; }
 		public static void SetMouse (bool isDown, Vector3 position) { down = isDown; mouse = position; }
 		internal static void EndFrame () { wasDown = down; }
-		internal static void Reset () { down = wasDown = false; mouse = Vector3.zero; }
+		internal static void Reset () { down = wasDown = false; mouse = Vector3.zero; touchList = new Touch[0]; }
 	}
 
 	public static class Screen
