@@ -68,8 +68,8 @@ public class LaneLayout : MonoBehaviour {
                 pos = -1 * (farthestPoint);
             }
 
-            float tempLane = Mathf.Atan2(pos.y, pos.x);
-            float delta = this.deltaAngle(theta, tempLane);
+            float laneAngle = Mathf.Atan2(pos.y, pos.x);
+            float delta = this.deltaAngle(theta, laneAngle);
 
             if(delta < leastDelta) {
                 leastDelta = delta;

@@ -27,13 +27,13 @@ public class LoadManager {
 
     public void update() {
         if(this.loadQueue.Count > 0) {
-            LoadTask uno = this.loadQueue.Peek();
+            LoadTask task = this.loadQueue.Peek();
 
             // process is called again on every update until the task completes, so tasks must
             // tolerate repeat calls.
-            uno.process();
+            task.process();
 
-            if(uno.isComplete()) {
+            if(task.isComplete()) {
                 this.loadQueue.Dequeue();
             }
         }

@@ -155,7 +155,7 @@ public class SpaceshipController : MonoBehaviour {
 
 			float damage = obs.getDamage();
 			float absorbedDamage = 0;
-			float doDamage = damage;
+			float hullDamage = damage;
 
 			//Do shield absorb
 			GameState.shieldCharge = Mathf.Floor(GameState.shieldCharge);
@@ -164,7 +164,7 @@ public class SpaceshipController : MonoBehaviour {
 			if(GameState.shieldCharge > 0) {
 				GameState.shieldCharge = 0;
 				absorbedDamage = damage;
-				doDamage = 0;
+				hullDamage = 0;
 			}
 
 			//Cant go to zero health
@@ -179,7 +179,7 @@ public class SpaceshipController : MonoBehaviour {
 			if(TutorialModeAction.tutorialMode) {
 				Debug.Log("Tutorial Rewind");
 
-				doDamage = 0; //Do no actual damage
+				hullDamage = 0; //Do no actual damage
 				directImpactDamage = 0; // Dont trigger spinny
 				// In tutorial mode a hit rewinds the path by tutorialRewind instead of hurting the
 				// hull.
@@ -187,10 +187,10 @@ public class SpaceshipController : MonoBehaviour {
 			}
 
 			//Hull damage
-			if(doDamage > 0)
+			if(hullDamage > 0)
 			{
 				//Ok so do damage
-				GameState.health -= doDamage;
+				GameState.health -= hullDamage;
 				GameState.health = Mathf.Max(GameState.health, minHealth);
 				if(damageEffect) {
 					damageEffect.Play();
@@ -200,7 +200,7 @@ public class SpaceshipController : MonoBehaviour {
 
 			//Don't do damage sounds if dead
 			if(reallyDead) {
-			} else if(doDamage > 0) {
+			} else if(hullDamage > 0) {
 				GameAudio.playEffect(hullHitSound);
 			} else if(absorbedDamage > 0) {
 				GameAudio.playEffect(shieldHitSound);
