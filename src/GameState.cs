@@ -322,7 +322,7 @@ public class GameState
     public static int getGalaxyNum()
     {
         // Integer division: sectors -1 to 2 give galaxy 1, and sectors 3 to 5 give galaxy 2.
-        return (int)(sector/3) + 1;
+        return sector/3 + 1;
     }
 
 }

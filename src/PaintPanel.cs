@@ -104,13 +104,10 @@ public class PaintPanel : MonoBehaviour {
 		Player player = Player.getCurrent();
 		
 		if(c.playerHasPurchased(player)){
-			string key;
 			if(currentTab == Tab.Primary){
-				key = "ColorPrimary";
 				currentShip.setPrimaryColor(player, c);
 			}
 			else{
-				key= "ColorSecondary";
 				currentShip.setSecondaryColor(player, c);
 			}
 			//save

@@ -41,8 +41,7 @@ public class PlayerController : MonoBehaviour
 
 	void FlightStart()
 	{
-		ShipMesh s = GetComponentInChildren<ShipMesh>();
-		shipMesh = s;
+		shipMesh = GetComponentInChildren<ShipMesh>();
 	}
 
 	public void setLanes(LaneLayout laneLayout)

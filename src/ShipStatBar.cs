@@ -37,11 +37,8 @@ public class ShipStatBar : MonoBehaviour {
 		Spaceship ship = Spaceship.get(shipId);
 		Player player = Player.getCurrent();
 		
-		int cur = 0;
-		int possible = 0;
-		
-		cur = ship.playerStatTotal(player, stat);
-		possible = ship.baseStat(stat) + ship.statMaxLevel(stat);
+		int cur = ship.playerStatTotal(player, stat);
+		int possible = ship.baseStat(stat) + ship.statMaxLevel(stat);
 		
 		barCurrent.setProgress(cur);
 		barPotential.setProgress(possible);

@@ -14,8 +14,6 @@ public class SocialStatusText : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 
-		string API_KEY = "YOUR_API_KEY";
-		string SECRET_KEY = "YOUR_SECRET_KEY";
 	}
 	
 	// Update is called once per frame

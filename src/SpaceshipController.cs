@@ -146,8 +146,7 @@ public class SpaceshipController : MonoBehaviour {
 	/// </summary>
 	public float doDamage(Obstacle obs) {
 
-		float directImpactDamage = 0;
-		directImpactDamage = 1;
+		float directImpactDamage = 1;
 		bool invulnerability = GameState.isBonusActive(Powerup.Type.Invulnerability);
 		bool reallyDead = false;
 

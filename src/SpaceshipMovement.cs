@@ -21,9 +21,6 @@ public class SpaceshipMovement : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		startQ = transform.localRotation;
-
-		string selectedShip = Player.getCurrent().getSelectedShip();
-		Spaceship ship = Spaceship.get(selectedShip);
 	}
 
 	// Update is called once per frame

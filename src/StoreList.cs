@@ -74,7 +74,7 @@ public class StoreList : MonoBehaviour {
 				panel.transform.parent = grid.transform;
 				panel.transform.localScale = Vector3.one;
 				panel.setItem(key);
-				panel.gameObject.name = categoryCount + "" + entityCount.ToString("00") + key;
+				panel.gameObject.name = categoryCount + entityCount.ToString("00") + key;
 				
 				entityCount++;
 			}
@@ -91,7 +91,7 @@ public class StoreList : MonoBehaviour {
 				BasePromotion prom = Instantiate(panel) as BasePromotion;
 				prom.transform.parent = grid.transform;
 				prom.transform.localScale = Vector3.one;
-				prom.gameObject.name = "" + categoryCount + "" + entityCount.ToString("00") + "promotion";
+				prom.gameObject.name = categoryCount + entityCount.ToString("00") + "promotion";
 				
 				entityCount++;
 			}

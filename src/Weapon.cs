@@ -35,9 +35,6 @@ public class Weapon : MonoBehaviour {
 	private bool triggerHeld;
 
 	void Start () {
-		string selectedShip = Player.getCurrent().getSelectedShip();
-		Spaceship ship = Spaceship.get(selectedShip);
-
 		rechargeRate = energyRechargeRate;
 		cd = 0;
 		superProjectilePool = superProjectile.GetComponent<PooledObject>();
