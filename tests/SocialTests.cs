@@ -4,7 +4,7 @@ using com.shephertz.app42.paas.sdk.csharp;
 using UnityEngine;
 using Xunit;
 
-/// Jobs 11-15: Facebook and leaderboards, Game Center, analytics, notifications and settings, jobs and tutorials.
+/// Facebook and leaderboards, Game Center, analytics, notifications and settings, jobs and tutorials.
 public class SocialTests
 {
 	static string boot(bool freshSave = true)
